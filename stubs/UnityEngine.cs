@@ -46,7 +46,7 @@ namespace UnityEngine
     {
         internal bool started;
 
-        public void StartCoroutine(IEnumerator routine) { PlayerLoop.Resume(this, routine); }
+        public void StartCoroutine(IEnumerator routine) { PlayerLoop.Resume(routine); }
     }
 
     /// <summary>Stand-in only: one call to Frame runs one frame of the scene's behaviours.</summary>
@@ -56,8 +56,7 @@ namespace UnityEngine
         public static float time { get; private set; }
 
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
-        static readonly List<(MonoBehaviour owner, IEnumerator routine, float due)> waiting =
-            new List<(MonoBehaviour, IEnumerator, float)>();
+        static readonly List<(IEnumerator routine, float due)> waiting = new List<(IEnumerator, float)>();
 
         internal static void Add(MonoBehaviour behaviour) { behaviours.Add(behaviour); }
 
@@ -76,14 +75,14 @@ namespace UnityEngine
                 if (b.started && b.gameObject.activeSelf && behaviours.Contains(b)) Call(b, "Update");
             time += step;
             foreach (var w in waiting.ToArray())
-                if (w.due <= time && waiting.Remove(w)) Resume(w.owner, w.routine);
+                if (w.due <= time && waiting.Remove(w)) Resume(w.routine);
         }
 
-        internal static void Resume(MonoBehaviour owner, IEnumerator routine)
+        internal static void Resume(IEnumerator routine)
         {
             if (!routine.MoveNext()) return;
             var wait = routine.Current as WaitForSeconds;
-            waiting.Add((owner, routine, time + (wait == null ? 0f : wait.seconds)));
+            waiting.Add((routine, time + (wait == null ? 0f : wait.seconds)));
         }
 
         static void Call(MonoBehaviour behaviour, string method)
