@@ -47,7 +47,7 @@ public class movimento_Player : MonoBehaviour
 
         // hero must be a valid index in both heroi_obj and boneco. Only the chosen one is switched
         // on here; none is switched off.
-        heroi_obj[hero].gameObject.SetActive(true);
+        heroi_obj[hero].SetActive(true);
 
         if(anima!=4){
                         // 0 is idle, 1 run with the clip at double speed, 2 jump and 3 spin, each
@@ -56,30 +56,30 @@ public class movimento_Player : MonoBehaviour
                         if(anima==0){
                             boneco[hero].GetComponent<Animation>().Play("b_idle");
                             moveSpeed = 0f;
-                            corre.gameObject.SetActive(false);
+                            corre.SetActive(false);
                         } 
                         if(anima==1){
                             moveSpeed = 4f;
                             boneco[hero].GetComponent<Animation>().Play("b_run");
                             boneco[hero].GetComponent<Animation>()["b_run"].speed = 2f;
-                            corre.gameObject.SetActive(true);
+                            corre.SetActive(true);
                         } 
                         if(anima==2){
                             moveSpeed = 3f;
                             boneco[hero].GetComponent<Animation>().Play("b_pulo");
-                            corre.gameObject.SetActive(false);
+                            corre.SetActive(false);
                         } 
                         if(anima==3){
                             moveSpeed = 2f;
                             boneco[hero].GetComponent<Animation>().Play("b_rodopiar");
-                            corre.gameObject.SetActive(false);
+                            corre.SetActive(false);
                         } 
         }
        
         if(anima==4){
                 moveSpeed = 0f;
                 boneco[hero].GetComponent<Animation>().Play("b_vitoria");
-                corre.gameObject.SetActive(false);
+                corre.SetActive(false);
         } 
 
         

@@ -143,6 +143,6 @@ IEnumerator checar(){
 			amarelo = PlayerPrefs.GetInt ("ticket_amarelo");
 
 		// premiocerto needs an entry for every index from 0 to 5.
-		premiocerto [escolha].gameObject.SetActive (true);
+		premiocerto [escolha].SetActive (true);
 	}
 }

@@ -17,15 +17,15 @@ public int idioma;
 		// Values other than 0 and 1 leave both objects unchanged.
 		if (idioma == 1) {
 
-			palavra_usa.gameObject.SetActive (false);
-			palavra_brasil.gameObject.SetActive (true);
+			palavra_usa.SetActive (false);
+			palavra_brasil.SetActive (true);
 
 		}
 
 		if (idioma == 0) {
 
-			palavra_brasil.gameObject.SetActive (false);
-			palavra_usa.gameObject.SetActive (true);
+			palavra_brasil.SetActive (false);
+			palavra_usa.SetActive (true);
 
 		}
 	
@@ -42,15 +42,15 @@ public int idioma;
 
 		if (idioma == 1) {
 			
-			palavra_usa.gameObject.SetActive (false);
-			palavra_brasil.gameObject.SetActive (true);
+			palavra_usa.SetActive (false);
+			palavra_brasil.SetActive (true);
 			
 		}
 		
 		if (idioma == 0) {
 			
-			palavra_brasil.gameObject.SetActive (false);
-			palavra_usa.gameObject.SetActive (true);
+			palavra_brasil.SetActive (false);
+			palavra_usa.SetActive (true);
 			
 		}
 	

@@ -16,7 +16,6 @@ namespace UnityEngine
         public GameObject(string name = "New Game Object") { this.name = name; }
 
         public bool activeSelf { get; private set; } = true;
-        public GameObject gameObject => this;
 
         public void SetActive(bool value) { activeSelf = value; }
 

@@ -64,16 +64,16 @@ namespace MoreMountains.CorgiEngine
         }
 
         public void fechar(){
-            loja.gameObject.SetActive(false);
+            loja.SetActive(false);
             click.GetComponent<AudioSource>().Play();
         }
         public void chamar_idioma(){
             click.GetComponent<AudioSource>().Play(); 
-            telaidioma.gameObject.SetActive(true);
+            telaidioma.SetActive(true);
         }
         public void chamar_loja(){
             click.GetComponent<AudioSource>().Play();
-            loja.gameObject.SetActive(true);
+            loja.SetActive(true);
         }
 
         //se a tela for aberta, permite fecha-la
